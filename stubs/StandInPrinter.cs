@@ -35,7 +35,7 @@ namespace Stubs
         public void InitializeWireless(string port)
         {
             m_port = port ?? string.Empty;
-            m_holdsLock = m_port.Length > 0;
+            ReLockPort();
         }
 
         public void ReleaseExclusiveLock()
